@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GSF_GameController : MonoBehaviour {
+	public static bool TimeOver;
+}
